@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
 	static void Main()
 	{
@@ -26,7 +26,7 @@ static class Program
 		}
 	}
 
-	static GameObject Place(string name, float x, float y, GameObject parent = null)
+	public static GameObject Place(string name, float x, float y, GameObject parent = null)
 	{
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.parent = parent?.transform;
@@ -34,7 +34,7 @@ static class Program
 		return gameObject;
 	}
 
-	static GameObject Sprite(string name, float x, float y, Color color, GameObject parent = null)
+	public static GameObject Sprite(string name, float x, float y, Color color, GameObject parent = null)
 	{
 		GameObject gameObject = Place(name, x, y, parent);
 		SpriteRenderer renderer = gameObject.AddComponent<SpriteRenderer>();
@@ -43,7 +43,7 @@ static class Program
 		return gameObject;
 	}
 
-	static T Box<T>(GameObject gameObject, float width, float height, bool isTrigger) where T : MonoBehaviour, new()
+	public static T Box<T>(GameObject gameObject, float width, float height, bool isTrigger) where T : MonoBehaviour, new()
 	{
 		BoxCollider2D box = gameObject.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(width, height);
@@ -52,7 +52,7 @@ static class Program
 	}
 
 	// The same layout for Level1, Level2 and tutorial; the game puts the player at the level's start.
-	static void BuildScene(string sceneName)
+	public static void BuildScene(string sceneName)
 	{
 		GameObject manager = Place("GameManager", 0, 0);
 		GameManager gm = manager.AddComponent<GameManager>();

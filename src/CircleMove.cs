@@ -89,9 +89,10 @@ public class CircleMove : MonoBehaviour {
 	void getConstForceInput(){
 		//deceleration
 		if (Mathf.Abs (rb2D.velocity.x) > maxForceSpeed) {
-			// This computes the clamped velocity but never assigns it back to rb2D.
+			// The horizontal speed is clamped back to maxForceSpeed.
 			Vector3 tmpForce = rb2D.velocity;
 			tmpForce.x = tmpForce.x/Mathf.Abs (tmpForce.x)*maxForceSpeed;
+			rb2D.velocity = tmpForce;
 		}
 
 		if (!grounded) {
