@@ -108,7 +108,6 @@ namespace UnityEngine
 			foreach (Component component in gameObject.components) {
 				component.destroyed = true;
 			}
-			behaviours.RemoveAll(behaviour => behaviour.destroyed);
 			foreach (Transform child in gameObject.transform.children) {
 				Remove(child.gameObject);
 			}

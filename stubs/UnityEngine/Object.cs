@@ -18,6 +18,7 @@ namespace UnityEngine
 			} else if (obj is GameObject gameObject) {
 				gameObject.transform.parent?.children.Remove(gameObject.transform);
 				Engine.Remove(gameObject);
+				Engine.behaviours.RemoveAll(behaviour => behaviour.destroyed);
 			}
 		}
 
