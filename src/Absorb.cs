@@ -56,17 +56,14 @@ public class Absorb : MonoBehaviour {
 	}
 	
 	void OnTriggerExit2D(Collider2D collider) {
-		// Leaving the range clears the target even when a different block leaves, but only the
-		// current target stops absorbing.
+		// Only the current target leaving the range stops absorbing and clears the target.
 		if (empty && collider.CompareTag ("MovableBlock")) {
 			if (collider.gameObject == target) {
 				absorbing = false;
+				targetNear = false;
+				target = null;
+				targetParent = null;
 			}
-			
-			targetNear = false;
-			target = null;
-			targetParent = null;
-			
 		}
 	}
 	
@@ -131,6 +128,7 @@ public class Absorb : MonoBehaviour {
 			target.transform.position = pos;
 			
 			empty = true;
+			targetNear = false;
 			target = null;
 			cude.SetActive (false);
 		}

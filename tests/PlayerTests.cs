@@ -120,6 +120,9 @@ public class PlayerTests
 		Assert.Equal(circle.transform.position.x + 2, block.transform.position.x);
 		Assert.False(cube.activeSelf);
 		Assert.Equal(20, circle.GetComponent<CircleMove>().jumpSpeed);
+
+		Scene.TakeBlock();
+		Assert.Equal(2, Scene.Logged("absorbed"));
 	}
 
 	[Fact]
