@@ -18,6 +18,8 @@ public class GroundChecker : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
+        // The flags are static, so a slot left at 1 by the previous scene is cleared here.
+        recordGrounded(false);
     }
 
     void Start()

@@ -130,8 +130,12 @@ public class TutorialPuzzle : MonoBehaviour
         enlargedView = true;
         var cam = mainCam;
         // Stored so smallCameraView can return to it; e.g. 60 widens to 130 one degree per frame,
-        // then narrows back to 60.
-        orginalCamView = cam.fieldOfView;
+        // then narrows back to 60. AutoZoom stays off until that zoom-out ends, so re-entering
+        // during it keeps the view stored first.
+        if (cam.GetComponent<AutoZoom>().autoZoom)
+        {
+            orginalCamView = cam.fieldOfView;
+        }
         cam.GetComponent<AutoZoom>().autoZoom = false;
         while (cam.fieldOfView < goalView && enlargedView)
         {
