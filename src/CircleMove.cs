@@ -23,7 +23,7 @@ public class CircleMove : MonoBehaviour {
 	public AudioClip PowerUpClip;
 	public AudioClip powerDownClip;
 	Rigidbody2D rb2D;
-	float rotationSped;
+	float rotationSpeed;
 	float mass;
 	bool jumpPowerUp = false;
 
@@ -90,9 +90,9 @@ public class CircleMove : MonoBehaviour {
 		//deceleration
 		if (Mathf.Abs (rb2D.velocity.x) > maxForceSpeed) {
 			// The horizontal speed is clamped back to maxForceSpeed.
-			Vector3 tmpForce = rb2D.velocity;
-			tmpForce.x = tmpForce.x/Mathf.Abs (tmpForce.x)*maxForceSpeed;
-			rb2D.velocity = tmpForce;
+			Vector3 tmpSpeed = rb2D.velocity;
+			tmpSpeed.x = tmpSpeed.x/Mathf.Abs (tmpSpeed.x)*maxForceSpeed;
+			rb2D.velocity = tmpSpeed;
 		}
 
 		if (!grounded) {
@@ -123,16 +123,16 @@ public class CircleMove : MonoBehaviour {
 
 	}
 	
-	void getConstSpedInput(){
+	void getConstSpeedInput(){
 		if (!grounded || rb2D.velocity.magnitude > maxForceSpeed) {
 			return;	
 		}
 		
-		float tmp = Input.GetAxisRaw("Horizontal");
+		float moveDir = Input.GetAxisRaw("Horizontal");
 		
-		Vector3 tmpForce = new Vector3 (tmp*maxForceSpeed, 0, 0);
+		Vector3 tmpSpeed = new Vector3 (moveDir*maxForceSpeed, 0, 0);
 		
-		rb2D.velocity = tmpForce;
+		rb2D.velocity = tmpSpeed;
 	}
 	
 	//unused function

@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour {
 		} else if (name == "tutorial") {
 
 			if(gameRestart){
-				restarGame();
+				restartGame();
 			}
 			loadTutorialScene(delay);
 		} else if (name == "Level2") { //level2
@@ -260,7 +260,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	//if player enter the same scene, substitude the sun and clounds in first level
-	void restarGame(){
+	void restartGame(){
 		sunSprite = cubedSunsSprite;
 		cloudSprite = cubeCloudsSprite;
 		gameRestart = false;

@@ -66,7 +66,7 @@ public class Rotate : MonoBehaviour {
         }
 
 
-        getRotateInputBySticker();
+        getRotateInputByStick();
 	}
 
     void getRotateInput()
@@ -92,9 +92,9 @@ public class Rotate : MonoBehaviour {
     /// A push up and sideways at the opposite top corner tips the square toward the stick. The
     /// corner offsets of 0.5 are in world axes from the centre.
     /// </summary>
-    void getRotateInputBySticker()
+    void getRotateInputByStick()
     {
-        if (twoGrounded == false) //sticker , one way rotation
+        if (twoGrounded == false) //stick , one way rotation
         {
             return;
         }

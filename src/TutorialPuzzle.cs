@@ -20,7 +20,7 @@ public class TutorialPuzzle : MonoBehaviour
     public Text tutorialText;
     public float cameraView = 130.0f;
     private bool enlargedView = false;
-    private float orginalCamView = 60.0f;
+    private float originalCamView = 60.0f;
 	// Use this for initialization
 	void Start ()
     {
@@ -134,7 +134,7 @@ public class TutorialPuzzle : MonoBehaviour
         // during it keeps the view stored first.
         if (cam.GetComponent<AutoZoom>().autoZoom)
         {
-            orginalCamView = cam.fieldOfView;
+            originalCamView = cam.fieldOfView;
         }
         cam.GetComponent<AutoZoom>().autoZoom = false;
         while (cam.fieldOfView < goalView && enlargedView)
@@ -150,7 +150,7 @@ public class TutorialPuzzle : MonoBehaviour
     {
         enlargedView = false;
         var cam = mainCam;
-        while (cam.fieldOfView > orginalCamView && enlargedView == false)
+        while (cam.fieldOfView > originalCamView && enlargedView == false)
         {
             mainCam.fieldOfView -= 1;
             yield return new WaitForSeconds(0);
