@@ -30,7 +30,7 @@ public class CircleMove : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		rb2D = GetComponent<Rigidbody2D>() as Rigidbody2D;
+		rb2D = GetComponent<Rigidbody2D>();
 		// The forces are scaled by mass so that tuning values act the same whatever the Rigidbody
 		// mass.
 		mass = rb2D.mass;

@@ -37,7 +37,7 @@ public class DetectDownForce : MonoBehaviour {
 		if (tmp != null) {
 			// Only a falling body with mass of at least 5 triggers the pusher, and interTime
 			// spaces out repeat triggers.
-			if (collider.gameObject.GetComponent<Rigidbody2D>().velocity.y < 0 && ready && tmp.mass >= 5) {
+			if (tmp.velocity.y < 0 && ready && tmp.mass >= 5) {
 				ready = false;
 				StartCoroutine(interTimeCount());
 				TriggerAction();

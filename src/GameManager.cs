@@ -199,7 +199,6 @@ public class GameManager : MonoBehaviour {
 			nextLevelName = SceneManager.GetActiveScene().name;
 		}
 
-		GameObject target = Camera.main.GetComponent<myCameraFollow> ().target;
 		wonGame = true;
 		loadLevel = nextLevelName;
 		updateSun = false;

@@ -11,8 +11,8 @@ public class PlayerReport : MonoBehaviour {
     void Start()
     {
         // Both shapes and the camera start at GameManager.checkedPoint.
-        transform.Find("Circle").gameObject.transform.position = GameManager.checkedPoint;
-        transform.Find("Square").gameObject.transform.position = GameManager.checkedPoint;
+        transform.Find("Circle").position = GameManager.checkedPoint;
+        transform.Find("Square").position = GameManager.checkedPoint;
         Camera.main.transform.position = GameManager.checkedPoint;
         Debug.Log("set camera to " + Camera.main.transform.position.ToString());
     }

@@ -128,16 +128,15 @@ public class TutorialPuzzle : MonoBehaviour
     IEnumerator largeCameraView(float goalView)
     {
         enlargedView = true;
-        var cam = mainCam;
         // Stored so smallCameraView can return to it; e.g. 60 widens to 130 one degree per frame,
         // then narrows back to 60. AutoZoom stays off until that zoom-out ends, so re-entering
         // during it keeps the view stored first.
-        if (cam.GetComponent<AutoZoom>().autoZoom)
+        if (mainCam.GetComponent<AutoZoom>().autoZoom)
         {
-            originalCamView = cam.fieldOfView;
+            originalCamView = mainCam.fieldOfView;
         }
-        cam.GetComponent<AutoZoom>().autoZoom = false;
-        while (cam.fieldOfView < goalView && enlargedView)
+        mainCam.GetComponent<AutoZoom>().autoZoom = false;
+        while (mainCam.fieldOfView < goalView && enlargedView)
         {
             mainCam.fieldOfView += 1;
             // Resumes on a later frame, so the view changes by about one degree per frame.
@@ -149,13 +148,12 @@ public class TutorialPuzzle : MonoBehaviour
     IEnumerator smallCameraView()
     {
         enlargedView = false;
-        var cam = mainCam;
-        while (cam.fieldOfView > originalCamView && enlargedView == false)
+        while (mainCam.fieldOfView > originalCamView && enlargedView == false)
         {
             mainCam.fieldOfView -= 1;
             yield return new WaitForSeconds(0);
         }
-        cam.GetComponent<AutoZoom>().autoZoom = true;
+        mainCam.GetComponent<AutoZoom>().autoZoom = true;
 
     }
 
