@@ -143,7 +143,7 @@ public class GameManager : MonoBehaviour {
 	public void loadLevel1Scene(float delay= 0f){
 		wonText.enabled = true;
 
-		gameStartPosition = new Vector3(-24, 0, 0);
+		gameStartPosition = getStartPosition("Level1");
 		checkedPoint = getStartPosition("Level1");
 		sunSprite = cubedSunsSprite;
 		cloudSprite = cubeCloudsSprite;
@@ -157,7 +157,7 @@ public class GameManager : MonoBehaviour {
 	public void loadTutorialScene(float delay = 0f){
 		
 		wonText.enabled = true;
-		gameStartPosition = new Vector3(-27, 2, 0);
+		gameStartPosition = getStartPosition("tutorial");
 		checkedPoint = getStartPosition("tutorial");
 		
 		StartCoroutine(delayLoadScene(delay, "tutorial"));
